@@ -133,6 +133,24 @@ public partial class faderScreen : MonoBehaviour {
 
 	}
 	
+	/// <summary>
+	/// Switches from the intro to the race; Update calls it every frame once the intro has ended.
+	/// </summary>
+	public void activateGame(){
+		MainCamera.SetActive(true);
+		AnimationCam.SetActive(false);
+		gui.SetActive(true);
+		pickups.SetActive(true);
+		skipbtn.SetActive(false);
+		// Before Awake has run, nothing is gathered yet.
+		foreach(AI_Script ai in AIScript)
+			if(ai != null)
+				ai.enabled = true;
+		foreach(AI_Script1 ai in AIScript1)
+			if(ai != null)
+				ai.enabled = true;
+	}
+	
 	public void skipDemo(){
 		skip = true;
 		activateGame();

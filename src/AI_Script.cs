@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// An opponent car's AI; the fader enables it when the race starts.
+public class AI_Script : MonoBehaviour {
+}
