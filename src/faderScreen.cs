@@ -98,6 +98,7 @@ public partial class faderScreen : MonoBehaviour {
 		// under black.
 		if (guiTexture.color.a >= 0.85f){
 			fadeSpeed = 1.75f;
+			sceneStarting = false;
 				yield return new WaitForSeconds(1.0f);
 				startToFade = false;
 			
@@ -123,7 +124,7 @@ public partial class faderScreen : MonoBehaviour {
 			 
 				sceneStarting = false;
 				FadeIn();
-				// That is 1.5 seconds of fade-in before the game starts.
+				// That is 1.5 seconds before the game starts.
 				yield return new WaitForSeconds(2-0.5f);
 				
 								

@@ -63,6 +63,10 @@ public class GameTests {
 		Assert.True(Program.fader.guiTexture.color.a > 0.5f);
 		Run(1.5f);
 		Assert.Equal(demo, Program.intro.animation.playing);
+		// The demo clip is played once: stopped, it stays stopped.
+		Program.intro.animation.Stop(demo);
+		Run(0.5f);
+		Assert.Null(Program.intro.animation.playing);
 		int frames = 0;
 		for (; !Program.fader.MainCamera.activeSelf && frames < 1000; frames++)
 			Run(0.02f);
