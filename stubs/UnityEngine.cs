@@ -6,12 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
-namespace Boo.Lang {
-}
-
-namespace UnityScript.Lang {
-}
-
 namespace UnityEngine {
 
 	public class Component {
